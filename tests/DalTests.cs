@@ -31,8 +31,9 @@ namespace WELBEZO.Tests
         public void FAQ()
         {
             var dal = new D_FAQ();
-            Assert.Equal(1, dal.UpdateFAQ(new M_FAQ { FAQContent = "如何下载产品资料？" }));
-            Assert.Equal("如何下载产品资料？", dal.GetFAQ()["FAQContent"]);
+            string content = "如何下载产品资料？" + new string('答', 5000); // longer than one TDS packet
+            Assert.Equal(1, dal.UpdateFAQ(new M_FAQ { FAQContent = content }));
+            Assert.Equal(content, dal.GetFAQ()["FAQContent"]);
         }
 
         [Fact]

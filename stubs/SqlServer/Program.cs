@@ -46,6 +46,7 @@ class TdsConnection
     public TdsConnection(TcpClient client, Database db)
     {
         this.client = client;
+        client.NoDelay = true;
         stream = client.GetStream();
         session = new Session(db);
     }
