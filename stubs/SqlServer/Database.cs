@@ -62,7 +62,6 @@ class Session : IDisposable
         this.db = db;
         conn = new SqliteConnection(db.ConnectionString);
         conn.Open();
-        conn.DefaultTimeout = 30;
     }
 
     public void Dispose()
@@ -113,7 +112,7 @@ class Session : IDisposable
             int changed = reader.RecordsAffected;
             w.Done(done, changed >= 0 ? 0x10 : 0, 0, Math.Max(changed, 0));
         }
-        catch (Exception e) when (e is SqliteException || e is InvalidOperationException || e is FormatException)
+        catch (Exception e)
         {
             Error(w, done, e.Message);
         }

@@ -78,7 +78,7 @@ class TdsConnection
                 }
             }
         }
-        catch (Exception e) when (e is IOException || e is InvalidDataException || e is EndOfStreamException)
+        catch (Exception e)
         {
             Console.Error.WriteLine("connection closed: " + e.Message);
         }
