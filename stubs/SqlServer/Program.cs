@@ -227,7 +227,8 @@ class TdsConnection
                     r.ReadInt32();
                 r.ReadBytes(5); // collation: always the one this server announced
                 int length = plp ? 0 : isLong ? r.ReadInt32() : r.ReadUInt16();
-                byte[] bytes = plp ? ReadPlp(r) : length == -1 || length == 0xFFFF ? null : r.ReadBytes(length);
+                bool isNull = !plp && length == (isLong ? -1 : 0xFFFF);
+                byte[] bytes = plp ? ReadPlp(r) : isNull ? null : r.ReadBytes(length);
                 if (bytes == null)
                     return null;
                 return (type == 0xE7 || type == 0xEF || type == 0x63 ? Encoding.Unicode : Encoding.GetEncoding(936)).GetString(bytes);
