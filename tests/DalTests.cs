@@ -70,7 +70,7 @@ namespace WELBEZO.Tests
             var dal = new D_Member();
             string password = Md5Encrypt.GetMd5Hash("secret");
             var member = new M_Member { MemberID = "zhangsan", Password = password, MemberName = "张三", Sex = "男", Phone = "13800000000",
-                Tel = "010-12345678", Email = "z@example.com", QQ = "10001", Question = "出生地", Answer = "北京" };
+                Tel = "010-12345678", Email = "z@example.com", QQ = null, Question = "出生地", Answer = "北京" };
             Assert.Equal(1, dal.AddMember(member));
             Assert.Throws<SqlException>(() => dal.AddMember(member));
             Assert.Equal(1, dal.CheckMember(new M_Member { MemberID = "zhangsan", Password = password }).Rows.Count);
@@ -80,7 +80,7 @@ namespace WELBEZO.Tests
             member.Email = "new@example.com";
             Assert.Equal(1, dal.ChangeInfo(member));
             DataRow row = dal.GetInfoFromMemberID(member).Rows[0];
-            Assert.Equal(new object[] { "张三丰", "new@example.com", "出生地" }, new[] { row["MemberName"], row["Email"], row["Question"] });
+            Assert.Equal(new object[] { "张三丰", "new@example.com", "出生地", DBNull.Value }, new[] { row["MemberName"], row["Email"], row["Question"], row["QQ"] });
 
             string newPassword = Md5Encrypt.GetMd5Hash("secret2");
             Assert.Equal(1, dal.ChangePassword(new M_Member { MemberID = "zhangsan", Password = newPassword }));
