@@ -116,16 +116,15 @@ class TdsConnection
     void Send(byte[] data)
     {
         byte packetId = 1;
-        for (int offset = 0; offset < data.Length || offset == 0; packetId++)
+        int offset = 0;
+        do
         {
             int length = Math.Min(PacketSize - 8, data.Length - offset);
-            bool last = offset + length >= data.Length;
-            stream.Write(new byte[] { 0x04, (byte)(last ? 1 : 0), (byte)((length + 8) >> 8), (byte)(length + 8), 0, 0, packetId, 0 });
+            bool last = offset + length == data.Length;
+            stream.Write(new byte[] { 0x04, (byte)(last ? 1 : 0), (byte)((length + 8) >> 8), (byte)(length + 8), 0, 0, packetId++, 0 });
             stream.Write(data, offset, length);
             offset += length;
-            if (last)
-                break;
-        }
+        } while (offset < data.Length);
     }
 
     static void PreLogin(TokenWriter w)
