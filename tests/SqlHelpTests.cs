@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Threading;
 using WELBEZO.DBUtility;
 using Xunit;
 
@@ -29,6 +30,19 @@ namespace WELBEZO.Tests
             Assert.InRange((DateTime)table.Rows[0]["ReplyTime"], DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
             Assert.Equal("first row", SqlHelp.GetFirstRow("select Content from Reply where BookID=-7")["Content"]);
             Assert.Null(SqlHelp.GetFirstRow("select Content from Reply where BookID=-8"));
+
+            // Requests of a web site call it at the same time, each on its own thread.
+            var failures = new List<Exception>();
+            var threads = new List<Thread>();
+            for (int t = 0; t < 8; t++)
+                threads.Add(new Thread(() =>
+                {
+                    try { for (int i = 0; i < 20; i++) Assert.Equal(1, SqlHelp.GetDataTable("select Content from Reply where BookID=-7").Rows.Count); }
+                    catch (Exception e) { lock (failures) failures.Add(e); }
+                }));
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            Assert.Empty(failures);
         }
 
         [Fact]
@@ -43,18 +57,18 @@ namespace WELBEZO.Tests
             var bad = new List<string> {
                 "delete from Download where FileName='tran'",
                 "insert into Nowhere values(1)" };
-            Assert.Equal(0, SqlHelp.ExecuteSqlTran(bad));
+            Assert.Throws<SqlException>(() => SqlHelp.ExecuteSqlTran(bad));
             Assert.Equal(2, SqlHelp.GetDataTable("select * from Download where FileName='tran'").Rows.Count);
         }
 
         [Fact]
-        public void ProceduresRunWithTimeoutAndFailSafely()
+        public void ProceduresRunWithTimeoutAndReportFailures()
         {
             SqlHelp.ExecuteSQL("insert into Reply(Content,BookID,Account) values('one',-9,'a')");
             SqlParameter[] book = { new SqlParameter("@BookID", SqlDbType.Int) };
             book[0].Value = -9;
             Assert.Equal("one", SqlHelp.RunProcedure("ReplyInfo", book, 5).Rows[0]["Content"]);
-            Assert.Null(SqlHelp.RunProcedure("NoSuchProcedure"));
+            Assert.Throws<SqlException>(() => SqlHelp.RunProcedure("NoSuchProcedure"));
             Assert.Throws<SqlException>(() => SqlHelp.GetEffectProcedure("NoSuchProcedure", new SqlParameter[0]));
         }
 

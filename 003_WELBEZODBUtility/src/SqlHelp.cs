@@ -14,9 +14,11 @@ namespace WELBEZO.DBUtility
         /// </summary>
         private static string connString = ConfigurationSettings.AppSettings["ConnString"].ToString();
         /// <summary>
-        /// Every method below overwrites this one shared field with a new connection before using
-        /// it. The Prepare helpers open whatever it holds at that moment.
+        /// Every method below overwrites this field with a new connection before using it. Each
+        /// thread has its own, so calls made at the same time do not take each other's connection.
+        /// The Prepare helpers open whatever it holds at that moment.
         /// </summary>
+        [ThreadStatic]
         private static SqlConnection conn;
         public static string ConnString
         {
@@ -255,7 +257,7 @@ namespace WELBEZO.DBUtility
             catch
             {
                 tx.Rollback();
-                return 0;
+                throw;
             }
             finally
             {
@@ -348,9 +350,9 @@ namespace WELBEZO.DBUtility
                 DataTable th = ds.Tables[0];
                 return th;
             }
-            catch
+            catch (SqlException err)
             {
-                return null;
+                throw err;
             }
             finally
             {
@@ -376,9 +378,9 @@ namespace WELBEZO.DBUtility
                 cmd.Parameters.Clear();
                 return th;
             }
-            catch
+            catch (SqlException err)
             {
-                return null;
+                throw err;
             }
             finally
             {
@@ -407,9 +409,9 @@ namespace WELBEZO.DBUtility
                 cmd.Parameters.Clear();
                 return th;
             }
-            catch
+            catch (SqlException err)
             {
-                return null;
+                throw err;
             }
             finally
             {
