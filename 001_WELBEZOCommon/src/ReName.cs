@@ -11,23 +11,25 @@ namespace WELBEZO.Common
             //构建随机对象
             int min = 1000; int max = 9999;
             //构建随机函数的最小值和最大值
-            string Val = System.DateTime.Now.Year.ToString();
+            // Every part comes from this one reading of the clock.
+            System.DateTime now = System.DateTime.Now;
+            string Val = now.Year.ToString();
             // Month, day, hour, minute and second are zero-padded to two digits, e.g. 2024-03-05
             // 09:07:04 gives "20240305090704".
-            if (System.DateTime.Now.Month < 10) Val = Val + "0" + System.DateTime.Now.Month.ToString();
-            else Val = Val + System.DateTime.Now.Month.ToString();
+            if (now.Month < 10) Val = Val + "0" + now.Month.ToString();
+            else Val = Val + now.Month.ToString();
 
-            if (System.DateTime.Now.Day < 10) Val = Val + "0" + System.DateTime.Now.Day.ToString();
-            else Val = Val + System.DateTime.Now.Day.ToString();
+            if (now.Day < 10) Val = Val + "0" + now.Day.ToString();
+            else Val = Val + now.Day.ToString();
 
-            if (System.DateTime.Now.Hour < 10) Val = Val + "0" + System.DateTime.Now.Hour.ToString();
-            else Val = Val + System.DateTime.Now.Hour.ToString();
+            if (now.Hour < 10) Val = Val + "0" + now.Hour.ToString();
+            else Val = Val + now.Hour.ToString();
 
-            if (System.DateTime.Now.Minute < 10) Val = Val + "0" + System.DateTime.Now.Minute.ToString();
-            else Val = Val + System.DateTime.Now.Minute.ToString();
+            if (now.Minute < 10) Val = Val + "0" + now.Minute.ToString();
+            else Val = Val + now.Minute.ToString();
 
-            if (System.DateTime.Now.Second < 10) Val = Val + "0" + System.DateTime.Now.Second.ToString();
-            else Val = Val + System.DateTime.Now.Second.ToString();
+            if (now.Second < 10) Val = Val + "0" + now.Second.ToString();
+            else Val = Val + now.Second.ToString();
 
             // Next excludes max, so the suffix is 1000-9998, always four digits; names made in the
             // same second can still repeat.
