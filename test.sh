@@ -1,12 +1,12 @@
 #!/usr/bin/env bash
 # Builds the solution, starts the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:14330 with a
-# fresh database made from 002_WELBEZODAL/db/WELBEZO.sql, runs all the tests under mono, and stops
+# fresh database made from WELBEZO.DAL/db/WELBEZO.sql, runs all the tests under mono, and stops
 # the stand-in.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build WELBEZO.slnx -c Release -nologo -v q
 port=14330
-dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll $port 002_WELBEZODAL/db/WELBEZO.sql &
+dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll $port WELBEZO.DAL/db/WELBEZO.sql &
 stub=$!
 trap 'kill $stub' EXIT
 for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.2; done

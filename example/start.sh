@@ -6,7 +6,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build WELBEZO.slnx -c Release -nologo -v q
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
-dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll 14331 002_WELBEZODAL/db/WELBEZO.sql &
+dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll 14331 WELBEZO.DAL/db/WELBEZO.sql &
 fastcgi-mono-server4 /applications=/:"$PWD/example" /socket=tcp:127.0.0.1:9000 &
 nginx -p "$PWD/example" -c nginx.conf &
 echo "open http://127.0.0.1:8080/"
