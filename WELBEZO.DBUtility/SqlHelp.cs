@@ -53,8 +53,7 @@ namespace WELBEZO.DBUtility
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
 
-                int val = cmd.ExecuteNonQuery();
-                return val;
+                return cmd.ExecuteNonQuery();
             }
             catch (SqlException err)
             {
@@ -106,8 +105,7 @@ namespace WELBEZO.DBUtility
                 cmd.CommandTimeout = Times;
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
-                int val = cmd.ExecuteNonQuery();
-                return val;
+                return cmd.ExecuteNonQuery();
             }
             catch (SqlException err)
             {
@@ -131,17 +129,17 @@ namespace WELBEZO.DBUtility
         {
             using (conn = new SqlConnection(ConnString))
             {
-                SqlDataAdapter command = new SqlDataAdapter(sqlString, conn);
+                SqlDataAdapter da = new SqlDataAdapter(sqlString, conn);
                 DataSet ds = new DataSet();
                 try
                 {
-                    command.Fill(ds);
+                    da.Fill(ds);
                     // If the statement returns no result set, Tables[0] throws
                     // IndexOutOfRangeException. That is not a SqlException, so it passes the catch
                     // unchanged. The table stays usable after the DataSet is disposed.
                     DataTable dt = ds.Tables[0];
                     ds.Dispose();
-                    command.Dispose();
+                    da.Dispose();
                     return dt;
                 }
                 catch (SqlException err)
@@ -168,8 +166,7 @@ namespace WELBEZO.DBUtility
                 cmd.Parameters.Clear();
                 // Same rule as above: no result set means an IndexOutOfRangeException reaches the
                 // caller.
-                DataTable val = ds.Tables[0];
-                return val;
+                return ds.Tables[0];
             }
             catch (SqlException err)
             {
@@ -189,11 +186,11 @@ namespace WELBEZO.DBUtility
         //得到第一行
         public static DataRow GetFirstRow(string sqlString, SqlParameter[] cmdParams)
         {
-            DataTable ds = GetDataTable(sqlString, cmdParams);
+            DataTable dt = GetDataTable(sqlString, cmdParams);
             // An empty result gives null rather than an exception, so callers must check for null.
-            if (ds.Rows.Count > 0)
+            if (dt.Rows.Count > 0)
             {
-                return ds.Rows[0];
+                return dt.Rows[0];
             }
             else
             {
@@ -204,11 +201,11 @@ namespace WELBEZO.DBUtility
         //得到第一行
         public static DataRow GetFirstRow(string sqlString)
         {
-            DataTable ds = GetDataTable(sqlString);
+            DataTable dt = GetDataTable(sqlString);
             // Returns null when the query yields no rows.
-            if (ds.Rows.Count > 0)
+            if (dt.Rows.Count > 0)
             {
-                return ds.Rows[0];
+                return dt.Rows[0];
             }
             else
             {
@@ -347,8 +344,7 @@ namespace WELBEZO.DBUtility
                 cmd.CommandType = CommandType.StoredProcedure;
                 da.SelectCommand = cmd;
                 da.Fill(ds);
-                DataTable th = ds.Tables[0];
-                return th;
+                return ds.Tables[0];
             }
             catch (SqlException err)
             {
@@ -374,9 +370,9 @@ namespace WELBEZO.DBUtility
                 conn = new SqlConnection(ConnString);
                 da.SelectCommand = PrepareProcedureCommand(cmd, ProcName, parameters);
                 da.Fill(ds);
-                DataTable th = ds.Tables[0];
+                DataTable dt = ds.Tables[0];
                 cmd.Parameters.Clear();
-                return th;
+                return dt;
             }
             catch (SqlException err)
             {
@@ -405,9 +401,9 @@ namespace WELBEZO.DBUtility
                 // timeout applies to the Fill below.
                 da.SelectCommand.CommandTimeout = Times;
                 da.Fill(ds);
-                DataTable th = ds.Tables[0];
+                DataTable dt = ds.Tables[0];
                 cmd.Parameters.Clear();
-                return th;
+                return dt;
             }
             catch (SqlException err)
             {
