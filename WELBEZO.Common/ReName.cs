@@ -7,7 +7,7 @@ namespace WELBEZO.Common
         public static string GetFilename()
         {
             // A new Random per call can repeat values when called in quick succession.
-            Random Random = new Random();
+            Random random = new Random();
             //构建随机对象
             int min = 1000; int max = 9999;
             //构建随机函数的最小值和最大值
@@ -33,7 +33,7 @@ namespace WELBEZO.Common
 
             // Next excludes max, so the suffix is 1000-9998, always four digits; names made in the
             // same second can still repeat.
-            Val = Val + Random.Next(min, max).ToString();
+            Val = Val + random.Next(min, max).ToString();
             return Val;
         }
     }
